@@ -120,9 +120,6 @@ namespace DragKnife
             this.Controls.Add(this.groupBox1);
             this.Controls.Add(this.button1);
             this.Controls.Add(this.button2);
-            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
-            this.MaximizeBox = false;
-            this.MinimizeBox = false;
             this.Text = "Drag-Knife";
             this.groupBox1.ResumeLayout(false);
             this.groupBox1.PerformLayout();

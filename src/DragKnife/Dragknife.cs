@@ -46,7 +46,7 @@ namespace DragKnife
             Point2F CLast = new Point2F(0, 0);
             Vector3F CFirstXP = new Vector3F(0, 0, 0);
             Vector2F VN1 = new Vector2F(0, 0);
-            bool Yes = false;
+            bool logEnable = false;
             string ArcDirection = "";
 
             if (view.SelectedEntities.Length == 0)
@@ -104,7 +104,7 @@ namespace DragKnife
             // RetractEnable
             retractEnable = CamBamInit.form1.checkBox1.Checked;
             // LogEnable
-            Yes = CamBamInit.form1.checkBox2.Checked;
+            logEnable = CamBamInit.form1.checkBox2.Checked;
 
             // ArcDirection
             foreach (RadioButton rb in CamBamInit.form1.groupBox1.Controls)
@@ -118,7 +118,7 @@ namespace DragKnife
             CamBamUI.MainUI.UndoBuffer.AddUndoPoint("Undo Here");
             CamBamUI.MainUI.UndoBuffer.Add(work.ActiveLayer.Entities);
             // Print To Log File
-            if (Yes)
+            if (logEnable)
             {
                 ThisApplication.AddLogMessage("KnifeTipOffset = " + knifeTipOffset.ToString());
                 ThisApplication.AddLogMessage("CutDepth = " + cutDepth.ToString());
@@ -151,7 +151,7 @@ namespace DragKnife
                         }
                         XPolyline NewEntity = new XPolyline(Selection);
                         // Log file Current Working Polyline ID
-                        if (Yes)
+                        if (logEnable)
                         {
                             ThisApplication.AddLogMessage("**********************************************************");
                             ThisApplication.AddLogMessage("************************Polyline**************************");
@@ -197,7 +197,7 @@ namespace DragKnife
                                 }
                                 double CFirstSweep = Math.Acos(Math.Round((Vector2F.DotProduct(VN1, V1) / (VN1.Length * V1.Length)), 10));
                                 CFirstB = Math.Tan(CFirstSweep / 4) * CFir;
-                                if (Yes)
+                                if (logEnable)
                                 {
                                     ThisApplication.AddLogMessage("CFirst         " + CFirst.ToString());
                                     ThisApplication.AddLogMessage("CFirstSweep    " + CFirstSweep.ToString());
@@ -256,7 +256,7 @@ namespace DragKnife
                             CLast = new Point2F(PolySegSelect.P2.X + knifeTipOffset, PolySegSelect.P2.Y);
 
                             // Log
-                            if (Yes)
+                            if (logEnable)
                             {
                                 ThisApplication.AddLogMessage("******************Segment*******************");
                                 ThisApplication.AddLogMessage("Segment        " + segCount.ToString());
@@ -335,7 +335,7 @@ namespace DragKnife
                                     }
                                 }
                             }
-                            if (Yes)
+                            if (logEnable)
                             {
                                 ThisApplication.AddLogMessage("SwivelAngle    " + swivelAngle.ToString());
                                 ThisApplication.AddLogMessage("C2Angle        " + C2Angle.ToString());
